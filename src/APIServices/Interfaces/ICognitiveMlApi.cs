@@ -1,0 +1,7 @@
+namespace APIServices.Interfaces
+{
+    public interface ICognitiveMlApi
+    {
+        Task<int[]?> GetCognitiveStates(string base64String);
+    }
+}

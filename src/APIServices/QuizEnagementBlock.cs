@@ -1,0 +1,10 @@
+namespace APIServices
+{
+    public  class QuizEnagementBlock
+    {
+        public string Quiz { get; set; }
+        public string Engagement { get; set; }
+    }
+
+
+}
