@@ -4,33 +4,12 @@ using System.Threading.Tasks;
 using Marvin.Models.InputModels; 
 using System.Net.Http;
 using System.Net.Http.Json;
-using Marvin.Models.Enums;
 using Microsoft.Extensions.Logging;
 using APIServices.Interfaces;
 using APIServices.Models;
 using System;
 using System.Web;
 using System.Net;
-namespace APIServices.Interfaces
-{
-    public interface IAgreementApi
-    {
-           Task<bool> hasUserAcceptedActiveAgreement(int userId, string type);
-           Task<AgreementDto> ActiveAgreement(string type, string lang);
-           Task<List<AgreementDto>> getAllAgreements();
-           Task<List<AgreementDto>> getAllAgreementsForOrganization(int organizationId);
-           Task CreateUserAgreement(int userId, int agreementId, bool consented);
-           Task CreateAgreement(AgreementInputModel agreement, int organizationId, int creatorId);
-           Task CreateAgreementText(int agreementId, AgreementTextInputModel agreementText);
-           Task UpdateAgreement(int agreementId, AgreementInputModel agreementUpdate);
-           Task UpdateAgreementText(int agreementId, int agreementTextId, AgreementTextInputModel agreementTextUpdate);
-           Task<string> DeleteAgreement(int agreementId);
-           Task DeleteAgreementText(int agreementId, int agreementTextId);
-           Task<string> GetAgreementTypeAndUri();
-        
-
-    }
-}
 namespace APIServices.Implementations
 {
     

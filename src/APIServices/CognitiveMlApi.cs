@@ -6,14 +6,6 @@ public class CognitiveStatePayload
     public string Payload { get; set; }
 }
 
-namespace APIServices.Interfaces
-{
-    public interface ICognitiveMlApi
-    {
-        public Task<int[]> GetCognitiveStates(string base64String);
-    }
-}
-
 namespace APIServices.Implementations
 {
     using APIServices.Interfaces;

@@ -1,5 +1,4 @@
 using APIServices.Models;
-using Marvin.Models.Extensions;
 using System.Collections.Generic;
 
 namespace APIServices

@@ -88,7 +88,7 @@ namespace APIServices.Implementations
             return result ?? new Dictionary<int, CourseNodeDto>();
         }
 
-        public async Task<List<CourseCommentsDto>> GetCourseComment(int userId, int courseId, int nodeId, int contentId) 
+        public async Task<List<CourseCommentsDto>> GetCourseComment(int courseId, int userId, int nodeId, int contentId) 
         {
             try
             {

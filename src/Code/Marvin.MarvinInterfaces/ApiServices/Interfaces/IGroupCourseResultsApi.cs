@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using Marvin.Models.Dtos;
-using Marvin.Models.Helpers;
 using Marvin.Models.InputModels;
 #nullable enable
 namespace APIServices.Interfaces

@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using Marvin.Models.BlobStorage;
 
 #nullable enable
 namespace APIServices.Interfaces

@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using Marvin.Models.BlobStorage;
 
 #nullable enable
 namespace APIServices.Interfaces

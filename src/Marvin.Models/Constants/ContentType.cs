@@ -1,0 +1,6 @@
+namespace Marvin.Models.Constants
+{
+    public enum ContentType
+    {
+    }
+}

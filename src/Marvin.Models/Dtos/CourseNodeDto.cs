@@ -1,0 +1,7 @@
+namespace Marvin.Models.Dtos
+{
+    public class CourseNodeDto
+    {
+        public int CourseNodeId { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Marvin.Models.Dtos
+{
+    public class GroupDto
+    {
+    }
+}

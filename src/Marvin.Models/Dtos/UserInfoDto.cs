@@ -1,0 +1,7 @@
+namespace Marvin.Models.Dtos
+{
+    public class UserInfoDto
+    {
+        public int UserID { get; set; }
+    }
+}

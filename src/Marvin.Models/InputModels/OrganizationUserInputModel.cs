@@ -1,0 +1,6 @@
+namespace Marvin.Models.InputModels
+{
+    public class OrganizationUserInputModel
+    {
+    }
+}

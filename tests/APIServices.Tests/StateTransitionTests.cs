@@ -1,0 +1,14 @@
+using APIServices.Interfaces;
+using Xunit;
+
+namespace APIServices.Tests;
+
+public class StateTransitionTests
+{
+    [Fact]
+    public void GetNextLevel_StepsOneLevelUpOrDown()
+    {
+        Assert.Equal(DifficultyLevel.Difficult, StateTransition.GetNextLevel(DifficultyLevel.Normal, true));
+        Assert.Equal(DifficultyLevel.Simple, StateTransition.GetNextLevel(DifficultyLevel.Normal, false));
+    }
+}
