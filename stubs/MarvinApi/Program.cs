@@ -5,13 +5,16 @@
 // PUT there, else with the body; GET answers the value, else the posts as a JSON array, else 404;
 // DELETE forgets both. An empty or null body answers 400 with a problem-details object.
 var app = WebApplication.Create(args);
-var values = new Dictionary<string, (string Body, string? ContentType)>(StringComparer.OrdinalIgnoreCase);
+var values = new Dictionary<string, (byte[] Body, string? ContentType)>(StringComparer.OrdinalIgnoreCase);
 var posts = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
 
 app.Map("{**path}", async (HttpRequest request) =>
 {
     var key = request.Path.Value!.Trim('/') + request.QueryString;
-    var body = await new StreamReader(request.Body).ReadToEndAsync();
+    var stream = new MemoryStream();
+    await request.Body.CopyToAsync(stream);
+    var bytes = stream.ToArray();
+    var body = System.Text.Encoding.UTF8.GetString(bytes);
     lock (values)
     {
         if (HttpMethods.IsPut(request.Method) || HttpMethods.IsPost(request.Method))
@@ -19,21 +22,21 @@ app.Map("{**path}", async (HttpRequest request) =>
             if (body.Trim() is "" or "null")
                 return Results.Problem(statusCode: 400, title: "The request body is missing.");
             if (HttpMethods.IsPut(request.Method))
-                values[key] = (body, request.ContentType);
+                values[key] = (bytes, request.ContentType);
             else
             {
                 if (!posts.TryGetValue(key, out var sent))
                     posts[key] = sent = new List<string>();
                 sent.Add(body);
                 if (!values.ContainsKey(key))
-                    return Results.Content(body, request.ContentType);
+                    return Results.Bytes(bytes, request.ContentType);
             }
-            return Results.Content(values[key].Body, values[key].ContentType);
+            return Results.Bytes(values[key].Body, values[key].ContentType);
         }
         if (HttpMethods.IsDelete(request.Method))
             return values.Remove(key) | posts.Remove(key) ? Results.Ok() : Results.NotFound();
         if (values.TryGetValue(key, out var value))
-            return Results.Content(value.Body, value.ContentType);
+            return Results.Bytes(value.Body, value.ContentType);
         if (posts.TryGetValue(key, out var list))
             return Results.Content("[" + string.Join(",", list) + "]", "application/json");
         return Results.NotFound();
