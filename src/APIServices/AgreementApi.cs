@@ -110,10 +110,12 @@ namespace APIServices.Implementations
             catch (HttpRequestException e)
             {
                 _logger.LogError(e, "HTTP request error: {Message}", " User: " + userId.ToString() +  " Could not accept agreement: " +  agreementId.ToString());
+                throw;
             }
             catch (Exception ex)
             {
                 _logger.LogError(ex, "Unknown error");
+                throw;
             }
         }
 
@@ -130,7 +132,7 @@ namespace APIServices.Implementations
                     var content = await response.Content.ReadAsStringAsync(); 
                     _logger.LogError(new Exception(content), "Bad request: Could not create agreement.");
                     //Bad Request
-                    return;
+                    throw new HttpRequestException(content, null, response.StatusCode);
                 }
                 
                 response.EnsureSuccessStatusCode();
@@ -141,10 +143,12 @@ namespace APIServices.Implementations
             {
                
                 _logger.LogError(e, "HTTP request error: {Message}", "Could not create agreement.");
+                throw;
             }
             catch (Exception ex)
             {
                 _logger.LogError(ex, "Unknown error");
+                throw;
             }
         }
 
@@ -160,10 +164,12 @@ namespace APIServices.Implementations
             catch (HttpRequestException e)
             {
                 _logger.LogError(e, "HTTP request error: {Message}", "Could not create agreement.");
+                throw;
             }
             catch (Exception ex)
             {
                 _logger.LogError(ex, "Unknown error");
+                throw;
             }
         }
         public async Task UpdateAgreement(int agreementId, AgreementInputModel agreementUpdate)
@@ -178,10 +184,12 @@ namespace APIServices.Implementations
             catch (HttpRequestException e)
             {
                 _logger.LogError(e, "HTTP request error: {Message}", "Could not create agreement.");
+                throw;
             }
             catch (Exception ex)
             {
                 _logger.LogError(ex, "Unknown error");
+                throw;
             }
         }
         public async Task UpdateAgreementText(int agreementId, int agreementTextId, AgreementTextInputModel agreementTextUpdate)
@@ -196,10 +204,12 @@ namespace APIServices.Implementations
             catch (HttpRequestException e)
             {
                 _logger.LogError(e, "HTTP request error: {Message}", "Could not update agreement text.");
+                throw;
             }
             catch (Exception ex)
             {
                 _logger.LogError(ex, "Unknown error");
+                throw;
             }
         }
 
@@ -243,10 +253,12 @@ namespace APIServices.Implementations
             {
                 var details = result == null ? null : await result.Content.ReadAsStringAsync();
                 _logger.LogError(e, "HTTP request error: {Message}/r/n{Details}", "Could not delete agreement.", details);
+                throw;
             }
             catch(Exception ex)
             {
                 _logger.LogError(ex, "Unknown error");
+                throw;
             }
         }
 

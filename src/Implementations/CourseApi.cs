@@ -78,7 +78,7 @@ public class CourseApi : ICourseApi
 
     public async Task<CourseFormat?> GenerateCourse(string text)
     {
-        var url = $"/api/Courses/GenerateCourse/" + text;
+        var url = $"/api/Courses/GenerateCourse/" + Uri.EscapeDataString(text);
         var resalt = await _httpClient.GetFromJsonAsync<CourseFormat>(url);
         return resalt;
     }
@@ -87,7 +87,7 @@ public class CourseApi : ICourseApi
     {
         try
         {
-            var url = $"/api/Courses/GenerateNodeContent/{text}/{(int)contentType}";
+            var url = $"/api/Courses/GenerateNodeContent/{Uri.EscapeDataString(text)}/{(int)contentType}";
             var result = await _httpClient.GetAsync(url);
             if (result.StatusCode == HttpStatusCode.OK)
             {

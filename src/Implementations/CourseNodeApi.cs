@@ -138,6 +138,7 @@ namespace APIServices.Implementations
             catch (Exception e)
             {
                 Console.WriteLine("error occurred");
+                throw;
             }
         }
 
@@ -175,6 +176,7 @@ namespace APIServices.Implementations
             catch (Exception e)
             {
                 Console.WriteLine("error occurred");
+                throw;
             }
         }
 
@@ -196,6 +198,7 @@ namespace APIServices.Implementations
             catch (Exception e)
             {
                 Console.WriteLine("error occurred");
+                throw;
             }
         }
 

@@ -70,10 +70,14 @@ public class CourseTests
         _api.Answer = "{\"nodes\":[{\"id\":1,\"text\":\"Light\",\"order\":2,\"title\":\"Plants\",\"parentIdValue\":null}]}";
         var node = (await courses.GenerateCourse("plants"))!.Nodes.Single();
         _api.Sent("GET", "/api/Courses/GenerateCourse/plants");
+        await courses.GenerateCourse("plants and/or trees?");
+        _api.Sent("GET", "/api/Courses/GenerateCourse/plants%20and%2For%20trees%3F");
         Assert.Equal(("Plants", "Light", 2, null), (node.Title, node.Text, node.Order, node.ParentIdValue));
         _api.Answer = "Green leaves";
         Assert.Equal("Green leaves", await courses.GenerateNodeContent("leaves", (ContentType)2));
         _api.Sent("GET", "/api/Courses/GenerateNodeContent/leaves/2");
+        await courses.GenerateNodeContent("leaves #1", (ContentType)2);
+        _api.Sent("GET", "/api/Courses/GenerateNodeContent/leaves%20%231/2");
     }
 
     [Fact]
@@ -126,6 +130,8 @@ public class CourseTests
         _api.Sent("DELETE", "/api/Courses/3/Content/4/Content/6");
         Assert.True(await nodes.DeleteCourseNode(3, 4));
         _api.Sent("DELETE", "/api/Courses/3/Content/4");
+        _api.Status = HttpStatusCode.BadRequest;
+        await Assert.ThrowsAsync<HttpRequestException>(() => nodes.AddCourseNodes(3, new Dictionary<int, CourseNodeDto>()));
     }
 
     [Fact]
@@ -139,6 +145,9 @@ public class CourseTests
         _api.Sent("POST", "/api/Users/7/Courses/AddComment", "{\"userId\":7,\"nodeId\":4}");
         await nodes.AddUserChatBotQuestion(new ChatBotQuestionInputModel { UserId = 7, CourseNodeId = 4 });
         _api.Sent("POST", "/api/Users/7/Courses/AddUserChatBotQuestion", "{\"userId\":7,\"courseNodeId\":4}");
+        _api.Status = HttpStatusCode.BadRequest;
+        await Assert.ThrowsAsync<HttpRequestException>(() => nodes.AddCourseComment(new CourseCommentInputModel()));
+        await Assert.ThrowsAsync<HttpRequestException>(() => nodes.AddUserChatBotQuestion(new ChatBotQuestionInputModel()));
     }
 
     [Fact]

@@ -85,6 +85,8 @@ public class GroupOrganizationTests
         _api.Sent("GET", "/api/GroupCourseResults/GetGraderDtos");
         _api.Status = HttpStatusCode.BadRequest;
         Assert.False(await results.UpdateFeedbackAndGrade(new FeedbackInputModel()));
+        _api.Status = HttpStatusCode.NotFound;
+        Assert.False(await results.UpdateFeedbackAndGrade(new FeedbackInputModel()));
     }
 
     [Fact]
@@ -176,6 +178,20 @@ public class GroupOrganizationTests
         _api.Sent("GET", "/api/Agreements/types/terms/active/is");
         _api.Status = HttpStatusCode.InternalServerError;
         Assert.False(await Agreements().hasUserAcceptedActiveAgreement(7, "terms"));
+    }
+
+    [Fact]
+    public async Task AgreementApi_AFailedWriteThrows()
+    {
+        var agreements = Agreements();
+        _api.Status = HttpStatusCode.InternalServerError;
+        await Assert.ThrowsAsync<HttpRequestException>(() => agreements.CreateUserAgreement(7, 1, true));
+        await Assert.ThrowsAsync<HttpRequestException>(() => agreements.CreateAgreementText(1, new AgreementTextInputModel()));
+        await Assert.ThrowsAsync<HttpRequestException>(() => agreements.UpdateAgreement(1, new AgreementInputModel()));
+        await Assert.ThrowsAsync<HttpRequestException>(() => agreements.UpdateAgreementText(1, 2, new AgreementTextInputModel()));
+        await Assert.ThrowsAsync<HttpRequestException>(() => agreements.DeleteAgreementText(1, 2));
+        _api.Status = HttpStatusCode.BadRequest;
+        await Assert.ThrowsAsync<HttpRequestException>(() => agreements.CreateAgreement(new AgreementInputModel(), 8, 7));
     }
 
     [Fact]

@@ -41,6 +41,8 @@ public class LearningTests
         Assert.Contains("\"happinessScale\":4", _api.Requests[^1].Body);
         Assert.Equal((LearningVectorDirection.Back, DifficultyLevel.Difficult, 9, 0.5),
             (output!.NextStepOnLearningPath.Direction, output.NextStepOnLearningPath.DifficultyLevel, output.NextStepOnLearningPath.NextNodeOnLearningPath, output.TrustLevel));
+        _api.Status = HttpStatusCode.BadRequest;
+        Assert.Null(await new LearnerStateModelApi(_api.Client(), NullLogger<LearnerStateModelApi>.Instance).GetOutput(new LearnerStateModelInput()));
     }
 
     [Fact]
@@ -195,6 +197,8 @@ public class LearningTests
         _api.Answer = "prepared";
         Assert.Equal("prepared", await assistant.PrepareData(3));
         _api.Sent("POST", "/api/SemanticKernel", "{\"courseId\":3,\"contentVariant\":null}");
+        _api.Status = HttpStatusCode.InternalServerError;
+        await Assert.ThrowsAsync<HttpRequestException>(() => assistant.PrepareData(3));
     }
 
     [Fact]

@@ -43,6 +43,8 @@ public class UserTests
         _api.Answer = "deleted";
         Assert.Equal("deleted", await users.DeleteUser(12));
         _api.Sent("GET", "/api/Users/DeleteUser/12");
+        _api.Status = HttpStatusCode.NotFound;
+        await Assert.ThrowsAsync<HttpRequestException>(() => users.DeleteUser(12));
     }
 
     [Fact]
@@ -60,6 +62,11 @@ public class UserTests
         _api.Answer = "[{}]";
         Assert.Single(await users.GetUserBadges(12));
         _api.Sent("GET", "/api/Users/12/UserBadge");
+        _api.Status = HttpStatusCode.BadRequest;
+        _api.Answer = "{}";
+        await Assert.ThrowsAsync<HttpRequestException>(() => users.AddUserBadge(new UserBadgeInputModel()));
+        await Assert.ThrowsAsync<HttpRequestException>(() => users.AddOrUpdateUserDetails(new UserDetailsInputModel()));
+        await Assert.ThrowsAsync<HttpRequestException>(() => users.StartSession(12, new UserSessionInputModel()));
     }
 
     [Fact]

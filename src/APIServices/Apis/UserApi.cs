@@ -21,6 +21,7 @@ namespace APIServices.Implementations
         public async Task<LSMUserSessionDto> StartSession(int userId, UserSessionInputModel userSessionInputModel)
         {
             var result = await _httpClient.PostAsJsonAsync("api/Users/StartSession/" + userId + "", userSessionInputModel);
+            result.EnsureSuccessStatusCode();
             return await  result.Content.ReadFromJsonAsync<LSMUserSessionDto>();
         }
 
@@ -40,10 +41,12 @@ namespace APIServices.Implementations
         public async Task AddUserBadge(UserBadgeInputModel userBadgeInput)
         {
             var result = await _httpClient.PostAsJsonAsync("api/Users/UserBadge", userBadgeInput);
+            result.EnsureSuccessStatusCode();
         }
         public async Task AddOrUpdateUserDetails(UserDetailsInputModel userDetailsInput)
         {
             var result = await _httpClient.PostAsJsonAsync("api/Users/UserDetails", userDetailsInput);
+            result.EnsureSuccessStatusCode();
         }
 
         public async Task<List<UserInfoDto>?> GetAllUsers()
@@ -113,6 +116,7 @@ namespace APIServices.Implementations
             string request = "/api/Users/DeleteUser/" + userId;
 
             var responseMessage = await _httpClient.GetAsync(request);
+            responseMessage.EnsureSuccessStatusCode();
 
             return await responseMessage.Content.ReadAsStringAsync();
         }

@@ -34,6 +34,7 @@ public class SemanticKernelApi : ISemanticKernelApi
         };
 
         HttpResponseMessage response = await _httpClient.PostAsJsonAsync(url, inputModel);
+        response.EnsureSuccessStatusCode();
 
         var res = await response.Content.ReadAsStringAsync();
 

@@ -37,7 +37,7 @@ namespace APIServices.Implementations
             }
             else
             {
-                return true;
+                return result.IsSuccessStatusCode;
             }
         }
 

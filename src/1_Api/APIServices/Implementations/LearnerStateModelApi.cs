@@ -23,10 +23,11 @@ namespace APIServices.Implementations
         {
             var url = _baseApi;
             var result = await _httpClient.PostAsJsonAsync(url, input);
-            if (result.StatusCode == System.Net.HttpStatusCode.BadRequest)
+            if (!result.IsSuccessStatusCode)
             {
                 var content = await result.Content.ReadAsStringAsync();
                 _logger.LogError(new Exception(content), "Could not get learner state model.");
+                return null;
             }
             var output = JsonConvert.DeserializeObject<LearnerStateModelOutput>(await result.Content.ReadAsStringAsync()); 
             return output;
