@@ -79,8 +79,8 @@ public class CourseApi : ICourseApi
     public async Task<CourseFormat?> GenerateCourse(string text)
     {
         var url = $"/api/Courses/GenerateCourse/" + Uri.EscapeDataString(text);
-        var resalt = await _httpClient.GetFromJsonAsync<CourseFormat>(url);
-        return resalt;
+        var result = await _httpClient.GetFromJsonAsync<CourseFormat>(url);
+        return result;
     }
 
     public async Task<string?> GenerateNodeContent(string text, Marvin.Models.Constants.ContentType contentType)
@@ -94,8 +94,6 @@ public class CourseApi : ICourseApi
                 var content = await result.Content.ReadAsStringAsync();
                 return content;
             }
-            
-            result.StatusCode.ToString();
         }
         catch (Exception e)
         {

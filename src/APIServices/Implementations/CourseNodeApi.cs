@@ -121,10 +121,10 @@ namespace APIServices.Implementations
         public async Task AddCourseNodes(int CourseId, Dictionary<int, CourseNodeDto> ContentDict) {
             var url = $"/api/Courses/{CourseId}/Content/plural";
 
-            var keyValuePairs = dict2list(ContentDict);
+            var courseNodes = dict2list(ContentDict);
 
             var result =
-                await _httpClient.PostAsJsonAsync(url, keyValuePairs);
+                await _httpClient.PostAsJsonAsync(url, courseNodes);
             if (result.StatusCode == HttpStatusCode.BadRequest)
             {
                 var reason = await result.Content.ReadAsStringAsync();
