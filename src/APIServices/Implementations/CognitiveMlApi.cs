@@ -36,7 +36,7 @@ namespace APIServices.Implementations
         {
             var payload = new CognitiveStatePayload { Payload = base64String };
             var response = await _httpClient.PostAsJsonAsync($"api/MlEndpoints", payload);
-            return await response.Content.ReadFromJsonAsync<int[]>();;
+            return await response.Content.ReadFromJsonAsync<int[]>();
         }
     }
 }

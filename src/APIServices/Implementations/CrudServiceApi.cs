@@ -44,9 +44,8 @@ namespace APIServices.Implementations
 
         public async Task<bool> UpdateAsync(string requestUri, int Id, T value)
         {
-            var updatedValue = value;
             var newUri = $"{requestUri}{Id}";
-            var responseMessage = await _httpClient.PutAsJsonAsync(newUri, updatedValue);
+            var responseMessage = await _httpClient.PutAsJsonAsync(newUri, value);
             if (responseMessage.IsSuccessStatusCode)
             {
                 return true;

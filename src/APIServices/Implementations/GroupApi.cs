@@ -27,7 +27,7 @@ namespace APIServices.Implementations
 
         public async Task<List<GroupDto>> GetAllGroups()
         {
-            var url = baseApiUrl ?? "";
+            var url = baseApiUrl;
             var result = await _httpClient.GetFromJsonAsync<List<GroupDto>>(url);
             return result;
         }
@@ -118,7 +118,7 @@ namespace APIServices.Implementations
         }
         public async Task<GroupDto> AddGroup(GroupInputModel newGroup)//create new group
         {
-            var url = baseApiUrl ?? "";
+            var url = baseApiUrl;
             var result = await _httpClient.PostAsJsonAsync(url, newGroup);
 
             if (result.StatusCode == System.Net.HttpStatusCode.BadRequest)

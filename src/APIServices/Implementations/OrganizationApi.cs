@@ -23,7 +23,7 @@ namespace APIServices.Implementations
 
         public async Task<List<OrganizationDto>?> GetAllOrganizations()
         {
-            var url = baseApiUrl ?? "";
+            var url = baseApiUrl;
             return await _httpClient.GetFromJsonAsync<List<OrganizationDto>?>(url);
         }
         public async Task<OrganizationDto?> GetOrganization(int orgId)

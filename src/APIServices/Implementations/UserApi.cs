@@ -20,7 +20,7 @@ namespace APIServices.Implementations
 
         public async Task<LSMUserSessionDto> StartSession(int userId, UserSessionInputModel userSessionInputModel)
         {
-            var result = await _httpClient.PostAsJsonAsync("api/Users/StartSession/" + userId + "", userSessionInputModel);
+            var result = await _httpClient.PostAsJsonAsync("api/Users/StartSession/" + userId, userSessionInputModel);
             result.EnsureSuccessStatusCode();
             return await  result.Content.ReadFromJsonAsync<LSMUserSessionDto>();
         }
@@ -29,13 +29,13 @@ namespace APIServices.Implementations
         public async Task<List<UserBadgeDto>> GetUserBadges(int userId)
         {
             string request = $"api/Users/{userId}/UserBadge";
-            return await _httpClient.GetFromJsonAsync<List<UserBadgeDto>>(""+ request +"");
+            return await _httpClient.GetFromJsonAsync<List<UserBadgeDto>>(request);
         }
         
         public async Task<UserDetailsDto> GetUserDetails(int userId)
         {
             string request = $"api/Users/{userId}/UserDetails";
-            return await _httpClient.GetFromJsonAsync<UserDetailsDto>("" + request + "");
+            return await _httpClient.GetFromJsonAsync<UserDetailsDto>(request);
         }
 
         public async Task AddUserBadge(UserBadgeInputModel userBadgeInput)
