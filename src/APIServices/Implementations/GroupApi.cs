@@ -127,9 +127,9 @@ namespace APIServices.Implementations
                 _logger.LogError(new Exception(content), "Could not add new group");
                 return null;
             }
-            var pr = await result.Content.ReadFromJsonAsync<GroupDto>();
+            var returnedModel = await result.Content.ReadFromJsonAsync<GroupDto>();
             result.EnsureSuccessStatusCode();
-            return pr;
+            return returnedModel;
         }
         public async Task<UserGroupDto> AddGroupUser(int groupId, int userId, UserGroupInputModel newGroupUser)
         {
@@ -148,9 +148,9 @@ namespace APIServices.Implementations
                 _logger.LogInformation(content, "No content was returned from the post request");
                 return null;
             }
-            var pr = await result.Content.ReadFromJsonAsync<UserGroupDto>();
+            var returnedModel = await result.Content.ReadFromJsonAsync<UserGroupDto>();
             result.EnsureSuccessStatusCode();
-            return pr;
+            return returnedModel;
         }
         public async Task<GroupCourseDto> AddGroupCourse(int groupId, int courseId, GroupCourseInputModel newGroupCourse)
         {
@@ -162,9 +162,9 @@ namespace APIServices.Implementations
                 var content = await result.Content.ReadAsStringAsync();
                 _logger.LogError(new Exception(content), "Could not attach course to group");
             }
-            var pr = await result.Content.ReadFromJsonAsync<GroupCourseDto>();
+            var returnedModel = await result.Content.ReadFromJsonAsync<GroupCourseDto>();
             result.EnsureSuccessStatusCode();
-            return pr;
+            return returnedModel;
         }
         public async Task<GroupTypeDto> AddGroupType(int orgId, GroupTypeInputModel newGroupType)
         {
@@ -176,9 +176,9 @@ namespace APIServices.Implementations
                 var content = await result.Content.ReadAsStringAsync();
                 _logger.LogError(new Exception(content), "Could not add new group type to organization");
             }
-            var pr = await result.Content.ReadFromJsonAsync<GroupTypeDto>();
+            var returnedModel = await result.Content.ReadFromJsonAsync<GroupTypeDto>();
             result.EnsureSuccessStatusCode();
-            return pr;
+            return returnedModel;
         }
         public async Task<GroupRoleDto> AddGroupRole(int groupTypeId, GroupRoleInputModel newGroupRole)
         {
@@ -190,9 +190,9 @@ namespace APIServices.Implementations
                 var content = await result.Content.ReadAsStringAsync();
                 _logger.LogError(new Exception(content), "Could not add new group role to group type");
             }
-            var pr = await result.Content.ReadFromJsonAsync<GroupRoleDto>();
+            var returnedModel = await result.Content.ReadFromJsonAsync<GroupRoleDto>();
             result.EnsureSuccessStatusCode();
-            return pr;
+            return returnedModel;
         }
 
 
@@ -206,9 +206,9 @@ namespace APIServices.Implementations
                 var content = await result.Content.ReadAsStringAsync();
                 _logger.LogError(new Exception(content), $"Could not edit organization with id: {groupId}");
             }
-            var pr = await result.Content.ReadFromJsonAsync<GroupDto>();
+            var returnedModel = await result.Content.ReadFromJsonAsync<GroupDto>();
             result.EnsureSuccessStatusCode();
-            return pr;
+            return returnedModel;
         }
         public async Task<UserGroupDto> EditUserGroup(int userGroupId, UserGroupInputModel editedGroup)
         {
@@ -219,9 +219,9 @@ namespace APIServices.Implementations
                 var content = await result.Content.ReadAsStringAsync();
                 _logger.LogError(new Exception(content), $"Could not edit userGroup with id: {userGroupId}");
             }
-            var pr = await result.Content.ReadFromJsonAsync<UserGroupDto>();
+            var returnedModel = await result.Content.ReadFromJsonAsync<UserGroupDto>();
             result.EnsureSuccessStatusCode();
-            return pr;
+            return returnedModel;
         }
 
 

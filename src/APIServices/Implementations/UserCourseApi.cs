@@ -119,44 +119,44 @@ namespace APIServices.Implementations
 
         public async Task<List<UserEngagementSurveyDto>> GetUserEngagementSurvey(string language)
         {
-            List<UserEngagementSurveyDto> quest = new List<UserEngagementSurveyDto>();
+            List<UserEngagementSurveyDto> questions = new List<UserEngagementSurveyDto>();
             if (language == "en")
             {
-                quest.Add(new UserEngagementSurveyDto()
+                questions.Add(new UserEngagementSurveyDto()
                 {
                     Min = 0, Max = 6, Question = "Level of engagement", QuestionAdjective = "engaged",
                     QuestionId = 1
                 });
-                quest.Add(new UserEngagementSurveyDto()
+                questions.Add(new UserEngagementSurveyDto()
                 {
                     Min = 0, Max = 6, Question = "Level of frustration", QuestionAdjective = "frustrated",
                     QuestionId = 2
                 });
-                quest.Add(new UserEngagementSurveyDto()
+                questions.Add(new UserEngagementSurveyDto()
                 {
                     Min = 0, Max = 6, Question = "Level of boredom", QuestionAdjective = "bored", QuestionId = 3
                 });
             }
             else
             {
-                quest.Add(new UserEngagementSurveyDto()
+                questions.Add(new UserEngagementSurveyDto()
                 {
                     Min = 0, Max = 6, Question = "Hversu áhugasöm/samur ertu?", QuestionAdjective = "áhugasöm/samur",
                     QuestionId = 1
                 });
-                quest.Add(new UserEngagementSurveyDto()
+                questions.Add(new UserEngagementSurveyDto()
                 {
                     Min = 0, Max = 6, Question = "Hversu pirruð/aður ertu?", QuestionAdjective = "pirruð/aður",
                     QuestionId = 2
                 });
-                quest.Add(new UserEngagementSurveyDto()
+                questions.Add(new UserEngagementSurveyDto()
                 {
                     Min = 0, Max = 6, Question = "Hversu leið/ur ertu?", QuestionAdjective = "leið/ur", QuestionId = 3
                 });
             }
 
             await Task.Delay(0);
-            return quest;
+            return questions;
         }
 
         public async Task<CourseReviewDto?> GetUserReview(int userId, int courseId, int? groupId)
