@@ -223,6 +223,43 @@ public class GroupOrganizationTests
     }
 
     [Fact]
+    public async Task ErrorStatus_WithAPlainTextReason_ThrowsTheHttpErrorOrGivesFalse()
+    {
+        _api.Status = HttpStatusCode.BadRequest;
+        _api.Answer = "Name is required";
+        var organizations = new OrganizationApi(_api.Client(), NullLogger<CourseApi>.Instance);
+        await Assert.ThrowsAsync<HttpRequestException>(() => new CourseApi(_api.Client(), NullLogger<CourseApi>.Instance).AddCourse(new CourseInputModel()));
+        await Assert.ThrowsAsync<HttpRequestException>(() => organizations.AddOrganization(new OrganizationInputModel(), 7));
+        await Assert.ThrowsAsync<HttpRequestException>(() => organizations.AddOrganizationUser(8, 7, new OrganizationUserInputModel()));
+        await Assert.ThrowsAsync<HttpRequestException>(() => organizations.EditOrganization(8, new OrganizationInputModel()));
+        await Assert.ThrowsAsync<HttpRequestException>(() => Groups().AddGroupCourse(2, 3, new GroupCourseInputModel()));
+        await Assert.ThrowsAsync<HttpRequestException>(() => new VideoClipApi(_api.Client(), NullLogger<VideoClipApi>.Instance).UploadClip(new byte[] { 1 }, DateTime.Now, DateTime.Now, 7, 3, 6));
+        await Assert.ThrowsAsync<HttpRequestException>(() => new BlobStorageApi(_api.Client()).UploadLogo("org-1", new ImageInputModel()));
+        await Assert.ThrowsAsync<HttpRequestException>(() => new CrudServiceApi<CourseUser>(_api.Client()).SaveAsync("api/CourseUser/", new CourseUser()));
+        await Assert.ThrowsAsync<HttpRequestException>(() => new CognitiveMlApi(_api.Client()).GetCognitiveStates("aGk="));
+        Assert.False(await Groups().EditGroupName(2, "Class A"));
+        Assert.False(await new BlobStorageApi(_api.Client()).DeleteCourseImage(3, "3/logo.png", "true"));
+        _api.Status = HttpStatusCode.NotFound;
+        await Assert.ThrowsAsync<HttpRequestException>(() => new CourseUsersApi(_api.Client(), NullLogger<CourseUsersApi>.Instance).GetUserLang(7, 3, 2));
+    }
+
+    [Fact]
+    public async Task Failures_AreLoggedWithTheirMessage()
+    {
+        var groupLog = new RecordingLogger<GroupApi>();
+        var agreementLog = new RecordingLogger<AgreementApi>();
+        _api.Status = HttpStatusCode.NoContent;
+        _api.Answer = "";
+        Assert.Null(await new GroupApi(_api.Client(), groupLog).AddGroupUser(2, 7, new UserGroupInputModel()));
+        _api.Status = HttpStatusCode.InternalServerError;
+        Assert.Null(await new GroupApi(_api.Client(), groupLog).GetGroupUsersData(2));
+        _api.Answer = "Agreement text not found";
+        await Assert.ThrowsAsync<HttpRequestException>(() => new AgreementApi(_api.Client(), agreementLog, new AppSettings()).DeleteAgreementText(1, 2));
+        Assert.Equal(new[] { "No content was returned from the post request", "Could not get users data for group with id: 2" }, groupLog.Messages);
+        Assert.Equal("HTTP request error: Could not delete agreement.\r\nAgreement text not found", Assert.Single(agreementLog.Messages));
+    }
+
+    [Fact]
     public async Task NotFound_RemoveGroupUserIsFalseAndDeleteAgreementIsNull()
     {
         _api.Status = HttpStatusCode.NotFound;

@@ -252,7 +252,7 @@ namespace APIServices.Implementations
             catch (HttpRequestException e)
             {
                 var details = result == null ? null : await result.Content.ReadAsStringAsync();
-                _logger.LogError(e, "HTTP request error: {Message}/r/n{Details}", "Could not delete agreement.", details);
+                _logger.LogError(e, "HTTP request error: {Message}\r\n{Details}", "Could not delete agreement.", details);
                 throw;
             }
             catch(Exception ex)

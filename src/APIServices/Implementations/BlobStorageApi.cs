@@ -54,13 +54,14 @@ namespace APIServices.Implementations
         {
             var requestUri = $"api/Files/Delete/{courseId}/{isTile}";
             var response = await _httpClient.PostAsJsonAsync(requestUri, blobPath);
-            return bool.Parse(await response.Content.ReadAsStringAsync());
+            return response.IsSuccessStatusCode && bool.Parse(await response.Content.ReadAsStringAsync());
         }
 
         public async Task<string> UploadLogo(string orgGuid, ImageInputModel imageInputModel)
         {
             var requestUri = "/api/Files/UploadLogo/" + orgGuid;
             HttpResponseMessage response = await _httpClient.PostAsJsonAsync(requestUri, imageInputModel);
+            response.EnsureSuccessStatusCode();
 
             return await response.Content.ReadAsStringAsync();
         }

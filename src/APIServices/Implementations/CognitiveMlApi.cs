@@ -36,6 +36,7 @@ namespace APIServices.Implementations
         {
             var payload = new CognitiveStatePayload { Payload = base64String };
             var response = await _httpClient.PostAsJsonAsync($"api/MlEndpoints", payload);
+            response.EnsureSuccessStatusCode();
             return await response.Content.ReadFromJsonAsync<int[]>();
         }
     }

@@ -32,8 +32,8 @@ public class CourseApi : ICourseApi
             _logger.LogError(new Exception(reason), "Could not add new course");
         }
 
-        var returnedCourse = await result.Content.ReadFromJsonAsync<CourseDto>();
         result.EnsureSuccessStatusCode();
+        var returnedCourse = await result.Content.ReadFromJsonAsync<CourseDto>();
         return returnedCourse;
     }
 

@@ -57,6 +57,7 @@ public class CourseUsersApi : ICourseUsersApi
     {
         var url = $"api/CourseUsers/GetUserLang/{userId}/{courseId}/{groupId}";
         var httpResponse = await _httpClient.GetAsync(url);
+        httpResponse.EnsureSuccessStatusCode();
         return await httpResponse.Content.ReadAsStringAsync();
         
     }

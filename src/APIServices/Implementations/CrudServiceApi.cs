@@ -38,6 +38,7 @@ namespace APIServices.Implementations
         {
 
             var responseMessage = await _httpClient.PostAsJsonAsync(requestUri, value);
+            responseMessage.EnsureSuccessStatusCode();
             var result = await responseMessage.Content.ReadFromJsonAsync<T>();
             return result;
         }

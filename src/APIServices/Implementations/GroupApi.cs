@@ -59,8 +59,9 @@ namespace APIServices.Implementations
                 var result = await _httpClient.GetFromJsonAsync<List<UserGroupDto>>(url);
                 return result;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _logger.LogError(ex, $"Could not get users data for group with id: {groupId}");
                 return null;
             }
         }
@@ -72,8 +73,9 @@ namespace APIServices.Implementations
                 var result = await _httpClient.GetFromJsonAsync<List<GroupCourseDto>>(url);
                 return result;
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                _logger.LogError(ex, $"Could not get courses data for group with id: {groupId}");
                 return null;
             }
         }
@@ -114,7 +116,7 @@ namespace APIServices.Implementations
         {
             var url = $"{baseApiUrl}/EditGroupName/{groupId}";
             var response = await _httpClient.PostAsJsonAsync(url, newName);
-            return bool.Parse(await response.Content.ReadAsStringAsync());
+            return response.IsSuccessStatusCode && bool.Parse(await response.Content.ReadAsStringAsync());
         }
         public async Task<GroupDto> AddGroup(GroupInputModel newGroup)//create new group
         {
@@ -127,8 +129,8 @@ namespace APIServices.Implementations
                 _logger.LogError(new Exception(content), "Could not add new group");
                 return null;
             }
-            var returnedModel = await result.Content.ReadFromJsonAsync<GroupDto>();
             result.EnsureSuccessStatusCode();
+            var returnedModel = await result.Content.ReadFromJsonAsync<GroupDto>();
             return returnedModel;
         }
         public async Task<UserGroupDto> AddGroupUser(int groupId, int userId, UserGroupInputModel newGroupUser)
@@ -145,11 +147,11 @@ namespace APIServices.Implementations
             if (result.StatusCode == System.Net.HttpStatusCode.NoContent)
             {
                 var content = await result.Content.ReadAsStringAsync();
-                _logger.LogInformation(content, "No content was returned from the post request");
+                _logger.LogInformation("No content was returned from the post request", content);
                 return null;
             }
-            var returnedModel = await result.Content.ReadFromJsonAsync<UserGroupDto>();
             result.EnsureSuccessStatusCode();
+            var returnedModel = await result.Content.ReadFromJsonAsync<UserGroupDto>();
             return returnedModel;
         }
         public async Task<GroupCourseDto> AddGroupCourse(int groupId, int courseId, GroupCourseInputModel newGroupCourse)
@@ -162,8 +164,8 @@ namespace APIServices.Implementations
                 var content = await result.Content.ReadAsStringAsync();
                 _logger.LogError(new Exception(content), "Could not attach course to group");
             }
-            var returnedModel = await result.Content.ReadFromJsonAsync<GroupCourseDto>();
             result.EnsureSuccessStatusCode();
+            var returnedModel = await result.Content.ReadFromJsonAsync<GroupCourseDto>();
             return returnedModel;
         }
         public async Task<GroupTypeDto> AddGroupType(int orgId, GroupTypeInputModel newGroupType)
@@ -176,8 +178,8 @@ namespace APIServices.Implementations
                 var content = await result.Content.ReadAsStringAsync();
                 _logger.LogError(new Exception(content), "Could not add new group type to organization");
             }
-            var returnedModel = await result.Content.ReadFromJsonAsync<GroupTypeDto>();
             result.EnsureSuccessStatusCode();
+            var returnedModel = await result.Content.ReadFromJsonAsync<GroupTypeDto>();
             return returnedModel;
         }
         public async Task<GroupRoleDto> AddGroupRole(int groupTypeId, GroupRoleInputModel newGroupRole)
@@ -190,8 +192,8 @@ namespace APIServices.Implementations
                 var content = await result.Content.ReadAsStringAsync();
                 _logger.LogError(new Exception(content), "Could not add new group role to group type");
             }
-            var returnedModel = await result.Content.ReadFromJsonAsync<GroupRoleDto>();
             result.EnsureSuccessStatusCode();
+            var returnedModel = await result.Content.ReadFromJsonAsync<GroupRoleDto>();
             return returnedModel;
         }
 
@@ -204,10 +206,10 @@ namespace APIServices.Implementations
             if (result.StatusCode == System.Net.HttpStatusCode.BadRequest)
             {
                 var content = await result.Content.ReadAsStringAsync();
-                _logger.LogError(new Exception(content), $"Could not edit organization with id: {groupId}");
+                _logger.LogError(new Exception(content), $"Could not edit group with id: {groupId}");
             }
-            var returnedModel = await result.Content.ReadFromJsonAsync<GroupDto>();
             result.EnsureSuccessStatusCode();
+            var returnedModel = await result.Content.ReadFromJsonAsync<GroupDto>();
             return returnedModel;
         }
         public async Task<UserGroupDto> EditUserGroup(int userGroupId, UserGroupInputModel editedGroup)
@@ -219,8 +221,8 @@ namespace APIServices.Implementations
                 var content = await result.Content.ReadAsStringAsync();
                 _logger.LogError(new Exception(content), $"Could not edit userGroup with id: {userGroupId}");
             }
-            var returnedModel = await result.Content.ReadFromJsonAsync<UserGroupDto>();
             result.EnsureSuccessStatusCode();
+            var returnedModel = await result.Content.ReadFromJsonAsync<UserGroupDto>();
             return returnedModel;
         }
 

@@ -57,8 +57,8 @@ namespace APIServices.Implementations
                 _logger.LogError(new Exception(message), "Could not add new organization");
             }
 
-            var resultOrganization = await response.Content.ReadFromJsonAsync<OrganizationDto>();
             response.EnsureSuccessStatusCode();
+            var resultOrganization = await response.Content.ReadFromJsonAsync<OrganizationDto>();
             return resultOrganization;
         }
 
@@ -72,8 +72,8 @@ namespace APIServices.Implementations
                 _logger.LogError(new Exception(message), "Could not attach user to organization");
             }
 
-            var resultOrgUser = await response.Content.ReadFromJsonAsync<OrganizationUserDto>();
             response.EnsureSuccessStatusCode();
+            var resultOrgUser = await response.Content.ReadFromJsonAsync<OrganizationUserDto>();
             return resultOrgUser;
         }
 
@@ -87,8 +87,8 @@ namespace APIServices.Implementations
                 _logger.LogError(new Exception(message), "Could not attach agreement to organization");
             }
 
-            var resultOrgAgreement = await response.Content.ReadFromJsonAsync<OrganizationAgreementDto>();
             response.EnsureSuccessStatusCode();
+            var resultOrgAgreement = await response.Content.ReadFromJsonAsync<OrganizationAgreementDto>();
             return resultOrgAgreement;
         }
 
@@ -103,8 +103,8 @@ namespace APIServices.Implementations
                 return null;
             }
 
-            var resultOrgCourse = await response.Content.ReadFromJsonAsync<OrganizationCourseDto>();
             response.EnsureSuccessStatusCode();
+            var resultOrgCourse = await response.Content.ReadFromJsonAsync<OrganizationCourseDto>();
             return resultOrgCourse;
         }
         public async Task<OrganizationDto?> EditOrganization(int orgId, OrganizationInputModel editedOrg)
@@ -117,8 +117,8 @@ namespace APIServices.Implementations
                 _logger.LogError(new Exception(message), $"Could not edit organization with id: {orgId}");
             }
 
-            var resultOrganization = await response.Content.ReadFromJsonAsync<OrganizationDto>();
             response.EnsureSuccessStatusCode();
+            var resultOrganization = await response.Content.ReadFromJsonAsync<OrganizationDto>();
             return resultOrganization;
         }
         public async Task<bool> DeleteOrganization(int orgId)

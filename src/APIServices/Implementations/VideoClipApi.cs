@@ -47,7 +47,7 @@ public class VideoClipApi: IVideoClipApi
         {
             string error = await result.Content.ReadAsStringAsync();
             _logger.LogError(new Exception(error), "Could not upload video");
-            return;
+            throw new HttpRequestException(error, null, result.StatusCode);
         }
         result.EnsureSuccessStatusCode();
     }
